@@ -12,7 +12,6 @@ using Bratalor.Central.Cloud.Domain.Product.Models;
 using Bratalor.Central.Cloud.Domain.Registration.Models;
 using Bratalor.Central.Store.BlazorApp.Razor.Common;
 using Bratalor.Central.Store.BlazorApp.Extensions;
-using Bratalor.Central.Store.Domain.Common.AuthenticationSource;
 using Bratalor.Central.Store.Domain.Common.Extensions;
 using Bratalor.Central.Store.Domain.Registrations;
 using Task = System.Threading.Tasks.Task;

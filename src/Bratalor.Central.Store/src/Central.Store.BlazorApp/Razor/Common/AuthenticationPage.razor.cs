@@ -1,0 +1,11 @@
+using Microsoft.AspNetCore.Components;
+
+
+namespace Bratalor.Central.Store.BlazorApp.Razor.Common
+{
+    public partial class AuthenticationPage : ComponentBase
+    {
+        [Parameter]
+        public string Action { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Bratalor.Central.Store.Domain.Common.ViewModels;
+
+namespace Bratalor.Central.Store.Domain.Common.Models
+{
+    public class StoreCurrencySelectorComponentViewModel : BaseViewModel
+    {
+    }
+}
