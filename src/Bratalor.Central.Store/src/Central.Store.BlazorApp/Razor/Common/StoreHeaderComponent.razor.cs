@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
 
 using System;
 
@@ -12,7 +13,7 @@ namespace Bratalor.Central.Store.BlazorApp.Razor.Common
 
         private void Login()
         {
-            Navigation.NavigateTo($"authentication/login?returnUrl={Uri.EscapeDataString(Navigation.Uri)}");
+            Navigation.NavigateToLogin($"authentication/login?returnUrl={Uri.EscapeDataString(Navigation.Uri)}");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;
@@ -35,7 +36,7 @@ namespace Bratalor.Central.Store.BlazorApp.Razor.Registrations
 
         private void RedirectToLogin()
         {
-            Navigation.NavigateTo($"authentication/login?returnUrl=" + Uri.EscapeDataString(Navigation.Uri));
+            Navigation.NavigateToLogin($"authentication/login?returnUrl=" + Uri.EscapeDataString(Navigation.Uri));
         }
         
         [Inject]
