@@ -85,6 +85,7 @@ namespace Bratalor.Central.Store.Tests
 
             Services.GetRequiredService<NavigationManager>().NavigateTo("/products/charging-dock");
 
+            page.WaitForAssertion(() => Assert.NotEmpty(JSInterop.Invocations["localStorage.setItem"]));
             var saved = (string)JSInterop.Invocations["localStorage.setItem"].Last().Arguments[1];
             using var next = new NextVisit();
             next.JSInterop.Setup<string>("localStorage.getItem", "shoppingCart").SetResult(saved);
