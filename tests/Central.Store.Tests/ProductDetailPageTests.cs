@@ -4,6 +4,7 @@ using Bratalor.Central.Store.BlazorApp.Razor.Products;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.AspNetCore.Components.Web;
 using Xunit;
 
 namespace Bratalor.Central.Store.Tests
@@ -33,12 +34,12 @@ namespace Bratalor.Central.Store.Tests
         }
 
         [Fact]
-        public void Add_to_cart_adds_the_quantity_and_the_cart_modal_lists_it()
+        public async Task Add_to_cart_adds_the_quantity_and_the_cart_modal_lists_it()
         {
             var page = RenderProduct("hand-cradle");
 
-            page.Find(".rz-qty-input input").Change("3");
-            page.Find("button.btn-primary").Click();
+            await page.Find(".rz-qty-input input").ChangeAsync(new ChangeEventArgs { Value = "3" });
+            await page.Find("button.btn-primary").ClickAsync(new MouseEventArgs());
 
             Assert.Equal("1", page.Find(".product-count").TextContent);
             var modal = page.Find("#right-modal");
@@ -48,12 +49,12 @@ namespace Bratalor.Central.Store.Tests
         }
 
         [Fact]
-        public void Adding_the_same_product_again_raises_its_quantity_on_one_line()
+        public async Task Adding_the_same_product_again_raises_its_quantity_on_one_line()
         {
             var page = RenderProduct("hand-cradle");
 
-            page.Find("button.btn-primary").Click();
-            page.Find("button.btn-primary").Click();
+            await page.Find("button.btn-primary").ClickAsync(new MouseEventArgs());
+            await page.Find("button.btn-primary").ClickAsync(new MouseEventArgs());
 
             Assert.Equal("1", page.Find(".product-count").TextContent);
             Assert.Contains("(qty. 2)", page.Find("#right-modal").TextContent);
@@ -61,13 +62,13 @@ namespace Bratalor.Central.Store.Tests
         }
 
         [Fact]
-        public void Changing_the_currency_prices_the_page_and_the_cart_in_it()
+        public async Task Changing_the_currency_prices_the_page_and_the_cart_in_it()
         {
             var page = RenderProduct("hand-cradle");
-            page.Find(".rz-qty-input input").Change("3");
-            page.Find("button.btn-primary").Click();
+            await page.Find(".rz-qty-input input").ChangeAsync(new ChangeEventArgs { Value = "3" });
+            await page.Find("button.btn-primary").ClickAsync(new MouseEventArgs());
 
-            page.InvokeAsync(() => page.FindComponent<StoreCurrencySelectorComponent>().Instance.ChangeCurrency("CAD"));
+            await page.InvokeAsync(() => page.FindComponent<StoreCurrencySelectorComponent>().Instance.ChangeCurrency("CAD"));
 
             page.WaitForAssertion(() => Assert.Equal("199.00 CAD", page.Find("h4 b").TextContent));
             Assert.Contains("53.99 CAD", page.Find(".store-product-link").TextContent);
@@ -75,12 +76,12 @@ namespace Bratalor.Central.Store.Tests
         }
 
         [Fact]
-        public void The_cart_saved_on_leaving_the_page_is_there_on_the_next_load()
+        public async Task The_cart_saved_on_leaving_the_page_is_there_on_the_next_load()
         {
             var page = RenderProduct("hand-cradle");
-            page.Find(".rz-qty-input input").Change("2");
-            page.Find("button.btn-primary").Click();
-            page.InvokeAsync(() => page.FindComponent<StoreCurrencySelectorComponent>().Instance.ChangeCurrency("CAD"));
+            await page.Find(".rz-qty-input input").ChangeAsync(new ChangeEventArgs { Value = "2" });
+            await page.Find("button.btn-primary").ClickAsync(new MouseEventArgs());
+            await page.InvokeAsync(() => page.FindComponent<StoreCurrencySelectorComponent>().Instance.ChangeCurrency("CAD"));
             page.WaitForAssertion(() => Assert.Equal("199.00 CAD", page.Find("h4 b").TextContent));
 
             Services.GetRequiredService<NavigationManager>().NavigateTo("/products/charging-dock");

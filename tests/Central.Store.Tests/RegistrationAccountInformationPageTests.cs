@@ -6,6 +6,8 @@ using Bratalor.Central.Store.BlazorApp.Extensions;
 using Bratalor.Central.Store.BlazorApp.Razor.Registrations;
 using Bratalor.Central.Store.Domain.Registrations;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Xunit;
 
 namespace Bratalor.Central.Store.Tests
@@ -28,19 +30,19 @@ namespace Bratalor.Central.Store.Tests
         private RegistrationModel Stored(string registrationId) => CentralCloudData.Registrations.Single(r => r.Id == registrationId);
 
         [Fact]
-        public void A_new_customer_fills_the_form_and_goes_on_to_the_agreement()
+        public async Task A_new_customer_fills_the_form_and_goes_on_to_the_agreement()
         {
             var page = Render<RegistrationAccountInformationPage>(parameters => parameters.Add(p => p.Id, "reg-insights-new"));
             page.WaitForElement("#Email");
 
-            page.Find("#Email").Change("new.customer@example.com");
-            page.Find("#FirstName").Change("New");
-            page.Find("#LastName").Change("Customer");
-            page.Find("input[type=tel]").Input("555 123 4567");
-            page.Find("#Password").Change("Password1");
-            page.Find("#ConfirmPassword").Change("Password1");
+            await page.Find("#Email").ChangeAsync(new ChangeEventArgs { Value = "new.customer@example.com" });
+            await page.Find("#FirstName").ChangeAsync(new ChangeEventArgs { Value = "New" });
+            await page.Find("#LastName").ChangeAsync(new ChangeEventArgs { Value = "Customer" });
+            await page.Find("input[type=tel]").InputAsync(new ChangeEventArgs { Value = "555 123 4567" });
+            await page.Find("#Password").ChangeAsync(new ChangeEventArgs { Value = "Password1" });
+            await page.Find("#ConfirmPassword").ChangeAsync(new ChangeEventArgs { Value = "Password1" });
             Assert.Equal("Continue to Terms and Conditions", page.Find("button[type=submit]").TextContent.Trim());
-            page.Find("form").Submit();
+            await page.Find("form").SubmitAsync(EventArgs.Empty);
 
             page.WaitForAssertion(() => Assert.EndsWith("/registrations/reg-insights-new/agreement", CurrentUri));
             var customer = Stored("reg-insights-new").Customer;
@@ -166,8 +168,8 @@ namespace Bratalor.Central.Store.Tests
         {
             var page = Render<RegistrationAccountInformationPage>(parameters => parameters.Add(p => p.Id, "reg-insights-new"));
             page.WaitForElement("#Email");
-            page.Find("#Email").Change("Jane.Doe@example.com");
-            page.Find("#Email").FocusOut();
+            await page.Find("#Email").ChangeAsync(new ChangeEventArgs { Value = "Jane.Doe@example.com" });
+            await page.Find("#Email").FocusOutAsync(new FocusEventArgs());
 
             page.WaitForAssertion(() => Assert.Contains("An account already exists", page.Markup));
             Assert.True(page.Find("button[type=submit]").HasAttribute("disabled"));

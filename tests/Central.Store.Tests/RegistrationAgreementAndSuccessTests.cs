@@ -1,5 +1,7 @@
 using Bunit;
 using Bratalor.Central.Store.BlazorApp.Razor.Registrations;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.AspNetCore.Components;
 using Xunit;
 
 namespace Bratalor.Central.Store.Tests
@@ -14,7 +16,7 @@ namespace Bratalor.Central.Store.Tests
         }
 
         [Fact]
-        public void Agreeing_after_scrolling_records_the_agreement_and_goes_on_to_shipping()
+        public async Task Agreeing_after_scrolling_records_the_agreement_and_goes_on_to_shipping()
         {
             var page = RenderAgreement("reg-compass-complete");
             Assert.Contains("Bratalor Compass Terms and Conditions", page.Find(".terms-conditions-block").InnerHtml);
@@ -23,26 +25,26 @@ namespace Bratalor.Central.Store.Tests
             CentralCloudData.Registrations.Single(r => r.Id == "reg-compass-complete").TermsAgreed = false;
             Assert.True(page.Find("#agreedToTerms").HasAttribute("disabled"));
 
-            page.Find(".btn-scroll-bottom").Click();
-            page.Find("#agreedToTerms").Change(true);
+            await page.Find(".btn-scroll-bottom").ClickAsync(new MouseEventArgs());
+            await page.Find("#agreedToTerms").ChangeAsync(new ChangeEventArgs { Value = true });
             Assert.Equal("Continue to Shipping", page.Find("#termsBtnContinue").TextContent);
-            page.Find("#termsBtnContinue").Click();
+            await page.Find("#termsBtnContinue").ClickAsync(new MouseEventArgs());
 
             page.WaitForAssertion(() => Assert.EndsWith("/registrations/reg-compass-complete/shipping", CurrentUri));
             Assert.True(CentralCloudData.Registrations.Single(r => r.Id == "reg-compass-complete").TermsAgreed);
         }
 
         [Fact]
-        public void A_link_product_without_shipping_shows_terms_of_use_and_goes_on_to_payment()
+        public async Task A_link_product_without_shipping_shows_terms_of_use_and_goes_on_to_payment()
         {
             var page = RenderAgreement("reg-link-new");
             Assert.Equal("Terms of Use", page.Find(".breadcrumb-item.active").TextContent);
             Assert.Contains("purchase terms of use", page.Markup);
 
             JSInterop.Setup<bool>("termsScrolledToEnd").SetResult(true);
-            page.Find(".terms-conditions-block").TriggerEvent("onscroll", EventArgs.Empty);
-            page.Find("#agreedToTerms").Change(true);
-            page.Find("#termsBtnContinue").Click();
+            await page.Find(".terms-conditions-block").TriggerEventAsync("onscroll", EventArgs.Empty);
+            await page.Find("#agreedToTerms").ChangeAsync(new ChangeEventArgs { Value = true });
+            await page.Find("#termsBtnContinue").ClickAsync(new MouseEventArgs());
 
             page.WaitForAssertion(() => Assert.EndsWith("/registrations/reg-link-new/payment", CurrentUri));
         }

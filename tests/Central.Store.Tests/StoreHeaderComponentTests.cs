@@ -1,6 +1,7 @@
 using Bunit;
 using Bratalor.Central.Store.BlazorApp.Razor.Common;
 using Bratalor.Central.Store.BlazorApp.Razor.Registrations;
+using Microsoft.AspNetCore.Components.Web;
 using Xunit;
 
 namespace Bratalor.Central.Store.Tests
@@ -8,11 +9,11 @@ namespace Bratalor.Central.Store.Tests
     public class StoreHeaderComponentTests : StoreTestContext
     {
         [Fact]
-        public void The_header_offers_sign_in_and_shows_the_signed_in_users_name()
+        public async Task The_header_offers_sign_in_and_shows_the_signed_in_users_name()
         {
             var header = Render<StoreHeaderComponent>();
             Assert.Empty(header.FindAll(".account-user"));
-            header.Find(".signin-link").Click();
+            await header.Find(".signin-link").ClickAsync(new MouseEventArgs());
             Assert.EndsWith("authentication/login?returnUrl=http%3A%2F%2Flocalhost%2F", CurrentUri);
 
             SignIn("user-jane", "Jane Doe");

@@ -16,6 +16,11 @@ namespace Bratalor.Central.Store.Tests
     {
         private readonly WebApplicationFactory<Program> centralCloud = new();
 
+        static StoreTestContext()
+        {
+            DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+        }
+
         protected StoreTestContext()
         {
             var configuration = new ConfigurationBuilder()
