@@ -1,3 +1,4 @@
+// A stand-in for the phone input of the Bratalor Blazor component library, which is not published.
 using Microsoft.AspNetCore.Components;
 
 
