@@ -4,10 +4,11 @@ namespace Bratalor.Central.Store.BlazorApp.Extensions
     {
         private const string ProductImagesPath = "assets/images/products/";
 
-        public static string GetPhysicalProductImage(string image) =>
-            string.IsNullOrEmpty(image) ? null : ProductImagesPath + image;
+        public static string GetPhysicalProductImage(string image) => GetProductImage(image);
 
-        public static string GetSoftwareProductImage(string imageUrl) =>
-            string.IsNullOrEmpty(imageUrl) ? null : ProductImagesPath + imageUrl;
+        public static string GetSoftwareProductImage(string imageUrl) => GetProductImage(imageUrl);
+
+        private static string GetProductImage(string image) =>
+            string.IsNullOrEmpty(image) ? null : ProductImagesPath + image;
     }
 }

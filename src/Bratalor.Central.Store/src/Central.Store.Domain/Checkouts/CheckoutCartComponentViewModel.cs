@@ -4,15 +4,15 @@ namespace Bratalor.Central.Store.Domain.Checkouts
 {
     public class CheckoutCartComponentViewModel : BaseViewModel
     {
+        private readonly ShoppingCartService shoppingCartService;
+
         public CheckoutCartComponentViewModel(ShoppingCartService shoppingCartService)
         {
-            ShoppingCartService = shoppingCartService;
-            ShoppingCartService.Changed += () => OnPropertyChanged(nameof(ShoppingCart));
+            this.shoppingCartService = shoppingCartService;
+            shoppingCartService.Changed += () => OnPropertyChanged(nameof(ShoppingCart));
             IsLoading = false;
         }
 
-        public ShoppingCartService ShoppingCartService { get; }
-
-        public ShoppingCartModel ShoppingCart => ShoppingCartService.ShoppingCart;
+        public ShoppingCartModel ShoppingCart => shoppingCartService.ShoppingCart;
     }
 }

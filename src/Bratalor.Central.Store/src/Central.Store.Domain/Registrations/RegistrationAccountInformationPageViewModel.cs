@@ -101,7 +101,7 @@ namespace Bratalor.Central.Store.Domain.Registrations
             FirstName = customer?.Name?.FirstName;
             LastName = customer?.Name?.LastName;
             Phone = customer?.Phone;
-            IsValidPhoneNumber = Phone != null && Phone.Count(char.IsDigit) == 10;
+            IsValidPhoneNumber = IsTenDigits(Phone);
             Gender = customer?.Gender;
             DateOfBirth = customer?.DateOfBirth;
 
@@ -131,7 +131,7 @@ namespace Bratalor.Central.Store.Domain.Registrations
                 ReferralLastName = referral.Name?.LastName;
                 ReferralEmail = referral.Email;
                 ReferralPhone = referral.Phone;
-                IsValidReferralPhoneNumber = ReferralPhone != null && ReferralPhone.Count(char.IsDigit) == 10;
+                IsValidReferralPhoneNumber = IsTenDigits(ReferralPhone);
             }
             IsLoading = false;
         }
@@ -208,6 +208,8 @@ namespace Bratalor.Central.Store.Domain.Registrations
             }
             navigationManager.NavigateTo($"/registrations/{Registration.Id}/agreement");
         }
+
+        private static bool IsTenDigits(string phone) => phone != null && phone.Count(char.IsDigit) == 10;
 
         private static int GetAge(DateTime dateOfBirth, DateTime today)
         {

@@ -15,19 +15,14 @@ namespace Bratalor.Central.Store.Domain.Common.ViewModels
         public bool IsLoading
         {
             get => isLoading;
-            protected set => SetProperty(ref isLoading, value);
+            protected set
+            {
+                isLoading = value;
+                OnPropertyChanged();
+            }
         }
 
         protected void OnPropertyChanged([CallerMemberName] string propertyName = null) =>
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-
-        protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (!EqualityComparer<T>.Default.Equals(field, value))
-            {
-                field = value;
-                OnPropertyChanged(propertyName);
-            }
-        }
     }
 }
