@@ -94,7 +94,7 @@ namespace Bratalor.Central.Store.Domain.Registrations
             Registration = await centralCloudClient.GetRegistrationAsync(id, userId);
             var product = Registration.Plan.SoftwareProduct;
             SoftwareProductId = product.Id;
-            IsNewUser = userId == null;
+            IsNewUser = userId == null && string.IsNullOrEmpty(Registration.UserEmail);
 
             var customer = Registration.Customer;
             Email = string.IsNullOrEmpty(Registration.UserEmail) ? customer?.Email : Registration.UserEmail;
