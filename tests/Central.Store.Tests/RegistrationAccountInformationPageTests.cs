@@ -50,13 +50,12 @@ namespace Bratalor.Central.Store.Tests
             Assert.Equal("Customer", customer.Name.LastName);
             Assert.Equal("new.customer@example.com", CentralCloudData.FindUser("new.customer@example.com").Email);
 
-            // Back through the agreement's "Change": the account now exists, so no password is asked for again
-            var again = Render<RegistrationAccountInformationPage>(parameters => parameters.Add(p => p.Id, "reg-insights-new"));
-            again.WaitForElement("#Email");
-            Assert.Empty(again.FindAll("#Password"));
-            await again.Find("#FirstName").ChangeAsync(new ChangeEventArgs { Value = "Renamed" });
-            await again.Find("form").SubmitAsync(EventArgs.Empty);
-            again.WaitForAssertion(() => Assert.Equal("Renamed", Stored("reg-insights-new").Customer.Name.FirstName));
+            // Back through the agreement's "Change": the account now exists, so it is not created again
+            var again = await LoadAsync("reg-insights-new");
+            again.FirstName = "Renamed";
+            await again.SaveAsync();
+            Assert.False(again.IsNewUser);
+            Assert.Equal("Renamed", Stored("reg-insights-new").Customer.Name.FirstName);
         }
 
         [Fact]
