@@ -170,7 +170,7 @@ namespace Bratalor.Central.Store.BlazorApp.Razor.Products
                 builder.AddAttribute(86, "data-bs-toggle", "modal");
                 builder.AddAttribute(87, "data-bs-target", "#right-modal");
                 builder.AddAttribute(88, "onclick",
-                    EventCallback.Factory.Create<MouseEventArgs>(this, new Action(ViewModel.AddToShoppingCart)));
+                    EventCallback.Factory.Create<MouseEventArgs>(this, ViewModel.AddToShoppingCart));
                 builder.AddMarkupContent(89, "<i class=\"mdi mdi-cart me-1\"></i> Add to cart");
                 builder.CloseElement();
                 builder.CloseElement();

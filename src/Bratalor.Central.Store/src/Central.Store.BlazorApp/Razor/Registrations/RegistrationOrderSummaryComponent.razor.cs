@@ -91,7 +91,7 @@ public class RegistrationOrderSummaryComponent : ComponentBase
                 builder.CloseElement();
                 builder.OpenElement(35, "span");
                 builder.AddContent(36, "(qty. ");
-                builder.AddContent(37, (object)item.Quantity);
+                builder.AddContent(37, item.Quantity);
                 builder.AddContent(38, ")");
                 builder.CloseElement();
                 builder.CloseElement();
